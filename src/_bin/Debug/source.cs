@@ -1,0 +1,88 @@
+using System;
+using System.Linq;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+using System.Linq.Expressions;
+
+[Table(Name = "Book")]
+public class MyTable
+{
+    int idbook;
+    [Column(IsPrimaryKey = true)]
+    public int IDBook
+    {
+        get { return idbook; }
+        set {idbook = value;}
+    }
+    string name;
+    [Column]
+    public string Name
+    {
+        get { return name; }
+        set { name = value; }
+    }
+    int amount;
+    [Column]
+    public int Amount
+    {
+        get { return amount; }
+        set { amount = value; }
+    }
+    decimal price;
+    [Column]
+    public decimal Price
+    {
+        get { return price; }
+        set { price = value; }
+    }
+
+}
+
+
+public class MyDataBase : DataContext
+{
+    public Table<MyTable> Books;
+    public MyDataBase(string connection) : base(connection) { }
+}
+
+class Program
+{
+    public static int Main ()
+    {
+        MyTable[] mt;
+        MyTable _mt;
+        MyDataBase MyDB;
+        IQueryable<MyTable> MyProg;
+        MyTable tmp, f;
+        MyTable[] array = new MyTable[3];
+        array[0] = new MyTable {IDBook = 1, Name = "Азбука", Amount = 10, Price = 10.15m};
+        array[1] = new MyTable { IDBook = 2, Name = "Букварь", Amount = 20, Price = 20.25m };
+        array[2] = new MyTable { IDBook = 3, Name = "Математика", Amount = 30, Price = 30.35m };
+        mt = array;
+        f = new MyTable { IDBook = 4, Name = "География", Amount = 40, Price = 40.45m };
+        _mt = f;
+        MyDB = new MyDataBase(@"Server=(localdb)\v11.0;Integrated Security=true;AttachDbFileName=d:\zzz.mdf;");
+        MyDB.Books.InsertAllOnSubmit(mt);
+        MyDB.Books.InsertOnSubmit(_mt);
+
+        try
+        {
+            MyDB.SubmitChanges();
+            Console.WriteLine("Вставка данных в базу произошла успешно!");
+        }
+        catch (Exception e) { Console.WriteLine("Error!\n{0}", e.Message);}
+
+        Console.WriteLine();
+
+        MyProg = from val in MyDB.Books select val;
+        foreach (MyTable tmpp in MyProg)
+        {
+            tmp = tmpp;
+            Console.WriteLine("{0} {1} {2} {3}", tmp.IDBook, tmp.Name, tmp.Amount, tmp.Price);
+        }
+
+        Console.ReadKey();
+        return 0;
+    }
+
+}
