@@ -1,4 +1,7 @@
 using System;
+using System.Configuration;
+using System.Data;
+using System.Data.Common;
 using System.Linq;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
@@ -42,7 +45,7 @@ public class MyTable
 public class MyDataBase : DataContext
 {
     public Table<MyTable> Books;
-    public MyDataBase(string connection) : base(connection) { }
+    public MyDataBase(IDbConnection connection) : base(connection) { }
 }
 
 class Program
@@ -52,6 +55,8 @@ class Program
         MyTable[] mt;
         MyTable _mt;
         MyDataBase MyDB;
+        ConnectionStringSettings books;
+        DbConnection connection;
         IQueryable<MyTable> MyProg;
         MyTable tmp, f;
         MyTable[] array = new MyTable[3];
@@ -61,7 +66,10 @@ class Program
         mt = array;
         f = new MyTable { IDBook = 4, Name = "География", Amount = 40, Price = 40.45m };
         _mt = f;
-        MyDB = new MyDataBase(@"Server=(localdb)\v11.0;Integrated Security=true;AttachDbFileName=d:\zzz.mdf;");
+        books = ConfigurationManager.ConnectionStrings["Books"];
+        connection = DbProviderFactories.GetFactory(books.ProviderName).CreateConnection();
+        connection.ConnectionString = books.ConnectionString;
+        MyDB = new MyDataBase(connection);
         MyDB.Books.InsertAllOnSubmit(mt);
         MyDB.Books.InsertOnSubmit(_mt);
 
