@@ -53,7 +53,6 @@ class Program
     public static int Main ()
     {
         MyTable[] mt;
-        MyTable _mt;
         MyDataBase MyDB;
         ConnectionStringSettings books;
         DbConnection connection;
@@ -65,13 +64,12 @@ class Program
         array[2] = new MyTable { IDBook = 3, Name = "Математика", Amount = 30, Price = 30.35m };
         mt = array;
         f = new MyTable { IDBook = 4, Name = "География", Amount = 40, Price = 40.45m };
-        _mt = f;
         books = ConfigurationManager.ConnectionStrings["Books"];
         connection = DbProviderFactories.GetFactory(books.ProviderName).CreateConnection();
         connection.ConnectionString = books.ConnectionString;
         MyDB = new MyDataBase(connection);
         MyDB.Books.InsertAllOnSubmit(mt);
-        MyDB.Books.InsertOnSubmit(_mt);
+        MyDB.Books.InsertOnSubmit(f);
 
         try
         {
