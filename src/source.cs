@@ -52,24 +52,24 @@ class Program
 {
     public static int Main ()
     {
-        MyTable[] mt;
+        MyTable[] books;
         MyDataBase MyDB;
-        ConnectionStringSettings books;
+        ConnectionStringSettings settings;
         DbConnection connection;
-        IQueryable<MyTable> MyProg;
-        MyTable tmp, f;
+        IQueryable<MyTable> query;
+        MyTable tmp, book;
         MyTable[] array = new MyTable[3];
         array[0] = new MyTable {IDBook = 1, Name = "Азбука", Amount = 10, Price = 10.15m};
         array[1] = new MyTable { IDBook = 2, Name = "Букварь", Amount = 20, Price = 20.25m };
         array[2] = new MyTable { IDBook = 3, Name = "Математика", Amount = 30, Price = 30.35m };
-        mt = array;
-        f = new MyTable { IDBook = 4, Name = "География", Amount = 40, Price = 40.45m };
-        books = ConfigurationManager.ConnectionStrings["Books"];
-        connection = DbProviderFactories.GetFactory(books.ProviderName).CreateConnection();
-        connection.ConnectionString = books.ConnectionString;
+        books = array;
+        book = new MyTable { IDBook = 4, Name = "География", Amount = 40, Price = 40.45m };
+        settings = ConfigurationManager.ConnectionStrings["Books"];
+        connection = DbProviderFactories.GetFactory(settings.ProviderName).CreateConnection();
+        connection.ConnectionString = settings.ConnectionString;
         MyDB = new MyDataBase(connection);
-        MyDB.Books.InsertAllOnSubmit(mt);
-        MyDB.Books.InsertOnSubmit(f);
+        MyDB.Books.InsertAllOnSubmit(books);
+        MyDB.Books.InsertOnSubmit(book);
 
         try
         {
@@ -80,10 +80,10 @@ class Program
 
         Console.WriteLine();
 
-        MyProg = from val in MyDB.Books select val;
-        foreach (MyTable tmpp in MyProg)
+        query = from val in MyDB.Books select val;
+        foreach (MyTable row in query)
         {
-            tmp = tmpp;
+            tmp = row;
             Console.WriteLine("{0} {1} {2} {3}", tmp.IDBook, tmp.Name, tmp.Amount, tmp.Price);
         }
 
