@@ -57,7 +57,7 @@ class Program
         ConnectionStringSettings settings;
         DbConnection connection;
         IQueryable<MyTable> query;
-        MyTable tmp, book;
+        MyTable book;
         MyTable[] array = new MyTable[3];
         array[0] = new MyTable {IDBook = 1, Name = "Азбука", Amount = 10, Price = 10.15m};
         array[1] = new MyTable { IDBook = 2, Name = "Букварь", Amount = 20, Price = 20.25m };
@@ -83,8 +83,7 @@ class Program
         query = from val in MyDB.Books select val;
         foreach (MyTable row in query)
         {
-            tmp = row;
-            Console.WriteLine("{0} {1} {2} {3}", tmp.IDBook, tmp.Name, tmp.Amount, tmp.Price);
+            Console.WriteLine("{0} {1} {2} {3}", row.IDBook, row.Name, row.Amount, row.Price);
         }
 
         Console.ReadKey();
